@@ -45,9 +45,6 @@ namespace SPROCFunctions
 
                         // Connect to SQL Server (Using Network Libraries, for you alias tinkerers)
                     case AuthenticationMethod.SQLServer:
-                        // Forces the TCP/IP network library for server logins; Windows
-                        // authentication leaves the default.
-                        builder.NetworkLibrary = "DBMSSOCN";
                         builder.DataSource = SQLServer ?? "";
                         builder.UserID = Username ?? "";
                         builder.Password = Password ?? "";

@@ -1273,6 +1273,9 @@ namespace SPROCFunctions
 
 		private void cboDatabase_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (cboDatabase.SelectedItem == null)
+				return;
+
 			sproc = new Sproc();
 
 			clearDataTypeFilter();
@@ -1440,6 +1443,8 @@ namespace SPROCFunctions
 
 		private void cboSproc_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (cboSproc.SelectedItem == null)
+				return;
 			string selectedSproc = cboSproc.SelectedItem.ToString();
 			if (selectedSproc != frmMain.LOADING_LIST) 
 			{
@@ -1545,7 +1550,7 @@ namespace SPROCFunctions
 						dr["ParamType"]	= p.DataType;
 
 						// Any direction other than Input is recorded as OUTPUT.
-						if (p.Type == Param.ParamType.Input)
+						if (p.Type == (int)Param.Types.SQL_PARAM_TYPE_INPUT)
 							dr["ParamDirection"] = "INPUT";
 						else
 							dr["ParamDirection"] = "OUTPUT";
@@ -1593,7 +1598,7 @@ namespace SPROCFunctions
 		{
 			try
 			{
-				rtbTemplate.LoadFile(fileName);
+				rtbTemplate.LoadFile(fileName, RichTextBoxStreamType.PlainText);
 				// extract file name
 				int pos = fileName.LastIndexOf("\\");
 				pos++;
