@@ -2117,12 +2117,15 @@ namespace SPROCFunctions
 					undo();
 					// Tells the matching KeyUp to skip rehighlighting and the change marker.
 					undoRequested = true;
+					// The box's own undo would run after this one and undo again.
+					e.Handled = true;
 				}
 
 				if (e.KeyCode.ToString().ToUpper() == "Y")
 				{
 					redo();
 					undoRequested = true;
+					e.Handled = true;
 				}
 			}
 			else
