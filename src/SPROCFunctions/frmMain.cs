@@ -1667,7 +1667,8 @@ namespace SPROCFunctions
 				if (cboLanguage.SelectedIndex != 0)
 					rtbTemplate.Text += "<LANG>" + this.cboLanguage.SelectedItem + "</LANG>";
 
-				rtbTemplate.SaveFile(saveTemplateFileDialog.FileName,RichTextBoxStreamType.PlainText);
+				// Written from Text: Mono's plain-text SaveFile breaks lines where the box wraps them.
+				System.IO.File.WriteAllText(saveTemplateFileDialog.FileName, rtbTemplate.Text);
 				int posLang = rtbTemplate.Text.LastIndexOf("<LANG>");
 
 				// Look for syntax matching files
@@ -2056,16 +2057,15 @@ namespace SPROCFunctions
 			}
 			else
 			{
-				// Cancel in the save prompt keeps the application open.
+				// Cancel in the save prompt keeps the application open. Otherwise the main window
+				// closes, which ends the application; Application.Exit here would raise this
+				// handler again under Mono, without end.
 				if (exitAppForGood() == false)
 				{
 					e.Cancel = true;
 					return;
 				}
-				else
-				{
-					Application.Exit();
-				}
+				ntfyProg.Visible = false;
 			}
 		}
 

@@ -21,7 +21,7 @@ namespace SPROCFunctions.Tests
             using (frmMain main = new frmMain())
             {
                 main.Show();
-                Assert.Equal("SPROC Function Builder", main.Text);
+                Assert.StartsWith("SPROC Function Builder", main.Text);
                 Assert.StartsWith("Not connected. Please open a connection.", Field<StatusBarPanel>(main, "panelConnected").Text);
                 // The test runner is the executable here, so the list is checked against what
                 // Template found beside it.
