@@ -17,10 +17,12 @@ namespace SPROCFunctions.Tests
             return s;
         }
 
+        public static int Port { get { return server.Port; } }
+
         public static Connection Connect(string user, string password)
         {
             Connection conn = new Connection();
-            conn.SQLServer = "127.0.0.1," + server.Port;
+            conn.SQLServer = "127.0.0.1," + Port;
             conn.AuthenticateUsing = Connection.AuthenticationMethod.SQLServer;
             conn.Username = user;
             conn.Password = password;
