@@ -1445,6 +1445,7 @@ namespace SPROCFunctions
 		{
 			if (cboSproc.SelectedItem == null)
 				return;
+
 			string selectedSproc = cboSproc.SelectedItem.ToString();
 			if (selectedSproc != frmMain.LOADING_LIST) 
 			{
@@ -2065,6 +2066,7 @@ namespace SPROCFunctions
 					e.Cancel = true;
 					return;
 				}
+				// A tray icon still showing when the window goes can hang Mono's exit.
 				ntfyProg.Visible = false;
 			}
 		}
