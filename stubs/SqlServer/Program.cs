@@ -251,10 +251,8 @@ namespace SqlServerStandIn
         {
             int pos = BitConverter.ToInt32(message, 0);
             int nameLength = BitConverter.ToUInt16(message, pos);
-            string name = nameLength == 0xFFFF ? "#" + BitConverter.ToUInt16(message, pos + 2)
-                : Encoding.Unicode.GetString(message, pos + 2, nameLength * 2);
-            pos += nameLength == 0xFFFF ? 4 : 2 + nameLength * 2;
-            pos += 2;
+            string name = Encoding.Unicode.GetString(message, pos + 2, nameLength * 2);
+            pos += 2 + nameLength * 2 + 2;
             Dictionary<string, string> parameters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             while (pos < message.Length)
             {
