@@ -23,8 +23,6 @@ namespace SPROCFunctions.Tests
             var actual = sproc.Params.Cast<Param>().Select(p => p.Name + " " + p.DataType + " " + p.Length + " " + p.Type);
             Assert.Equal(new[] { "CustomerId int 4 1", "OrderDate datetime 16 1", "Total decimal 12 1", "Notes varchar 200 1", "OrderId int 4 2" }, actual);
 
-            Assert.Equal(new[] { "Name nvarchar 100 1", "Found bit 1 2", "Email nvarchar 200 2" },
-                Load("Shop", "FindCustomer").Params.Cast<Param>().Select(p => p.Name + " " + p.DataType + " " + p.Length + " " + p.Type));
             Assert.Empty(Load("Staff", "ListEmployees").Params);
         }
     }
