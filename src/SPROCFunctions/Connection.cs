@@ -43,7 +43,7 @@ namespace SPROCFunctions
                         ConnectionString = builder.ConnectionString;
                         break;
 
-                        // Connect to SQL Server (Using Network Libraries, for you alias tinkerers)
+                        // Connect with a SQL Server login
                     case AuthenticationMethod.SQLServer:
                         builder.DataSource = SQLServer ?? "";
                         builder.UserID = Username ?? "";

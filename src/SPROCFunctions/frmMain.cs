@@ -1030,8 +1030,8 @@ namespace SPROCFunctions
 			cboLanguage.SelectedIndex = 0;
 
 			// If the registry key is absent, rk is null and the first GetValue throws. The empty
-			// catch then skips every setting after it, so the tray icon keeps its designer
-			// visibility and no default files load.
+			// catch then skips every setting after it, so no default files load; it shows the tray
+			// icon, as the tray's default setting is on.
 			try
 			{
 				RegistryKey rk = Registry.LocalMachine;
@@ -1086,6 +1086,7 @@ namespace SPROCFunctions
 			}
 			catch
 			{
+				ntfyProg.Visible = showInTray;
 			}
 
 			if (valid)
@@ -1452,7 +1453,7 @@ namespace SPROCFunctions
 				// The previous procedure's variables are saved before sproc is replaced, because
 				// the file name is built from sproc.Name. Files are named
 				// server-database-procedure.xml under sproc_vars.
-				if ((this.sproc.Name != String.Empty) && (dsCodeVariables != null)) 
+				if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null)) 
 				{	
 					dsCodeVariables.AcceptChanges();
 					// Save back to file

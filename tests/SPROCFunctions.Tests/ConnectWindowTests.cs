@@ -70,6 +70,13 @@ namespace SPROCFunctions.Tests
                 vars.Rows[1]["CodeVar"] = "found";
                 Dialogs.Field<TabControl>(main, "tab").SelectedTab = Dialogs.Field<TabPage>(main, "pageResult");
                 Assert.Equal("FindCustomer(Found Email )", Dialogs.Field<RichTextBox>(main, "rtbResult").Text.TrimEnd('\n'));
+
+                // A procedure chosen after a change of database saves no variables for the
+                // procedure-less state between them. No sproc_vars folder lies beside the test
+                // host, so such a save would throw here.
+                databases.SelectedIndex = 1;
+                Dialogs.WaitFor(() => procedures.Enabled && procedures.Items.Contains("RaiseSalary"));
+                Assert.Null(Record.Exception(() => procedures.SelectedIndex = 0));
             }
         }
     }

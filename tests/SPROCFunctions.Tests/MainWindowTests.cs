@@ -139,25 +139,29 @@ namespace SPROCFunctions.Tests
         }
 
         [Fact]
-        public void TrayHidesOnCloseShowsOnDoubleClickAndExitAsksToSaveAChange()
+        public void TrayShowsOnAFirstStartHidesOnCloseShowsOnDoubleClickAndExitAsksToSaveAChange()
         {
-            using (frmMain main = new frmMain())
+            OptionsTests.WithoutKey(() =>
             {
-                main.Show();
-                main.Close();
-                Assert.False(main.Visible);
-                Assert.False(main.IsDisposed);
-                Dialogs.Call(main, "ntfyProg_DoubleClick", main, EventArgs.Empty);
-                Assert.True(main.Visible);
+                using (frmMain main = new frmMain())
+                {
+                    main.Show();
+                    Assert.True(Dialogs.Field<NotifyIcon>(main, "ntfyProg").Visible);
+                    main.Close();
+                    Assert.False(main.Visible);
+                    Assert.False(main.IsDisposed);
+                    Dialogs.Call(main, "ntfyProg_DoubleClick", main, EventArgs.Empty);
+                    Assert.True(main.Visible);
 
-                RichTextBox rtb = Dialogs.Field<RichTextBox>(main, "rtbTemplate");
-                rtb.Text = "changed";
-                Dialogs.Call(main, "rtbTemplate_KeyUp", rtb, new KeyEventArgs(Keys.A));
-                // Closing the question answers Cancel, which keeps the program open.
-                var shown = Dialogs.Answer(() => Dialogs.Call(main, "mnuExitSprocFunctionBuilder_Click", main, EventArgs.Empty));
-                Assert.Equal(new[] { "Template file has changed..." }, shown);
-                Assert.False(main.IsDisposed);
-            }
+                    RichTextBox rtb = Dialogs.Field<RichTextBox>(main, "rtbTemplate");
+                    rtb.Text = "changed";
+                    Dialogs.Call(main, "rtbTemplate_KeyUp", rtb, new KeyEventArgs(Keys.A));
+                    // Closing the question answers Cancel, which keeps the program open.
+                    var shown = Dialogs.Answer(() => Dialogs.Call(main, "mnuExitSprocFunctionBuilder_Click", main, EventArgs.Empty));
+                    Assert.Equal(new[] { "Template file has changed..." }, shown);
+                    Assert.False(main.IsDisposed);
+                }
+            });
         }
     }
 }

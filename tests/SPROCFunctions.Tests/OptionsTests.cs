@@ -11,15 +11,35 @@ namespace SPROCFunctions.Tests
     public class OptionsTests
     {
         const string Key = @"SOFTWARE\Pelnonix\SPROCFunc";
-        static readonly string[] Names = { "DefaultTemplate", "DefaultDataTrans", "ShowInTray" };
+
+        /// Runs a test as on a first start, with no registry key, then puts back what was there.
+        internal static void WithoutKey(Action test)
+        {
+            RegistryKey before = Registry.LocalMachine.OpenSubKey(Key);
+            string[] names = before == null ? new string[0] : before.GetValueNames();
+            object[] saved = Array.ConvertAll(names, n => before.GetValue(n));
+            Registry.LocalMachine.DeleteSubKeyTree(Key, false);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(Key, false);
+                if (before != null)
+                {
+                    RegistryKey key = Registry.LocalMachine.CreateSubKey(Key);
+                    for (int i = 0; i < names.Length; i++)
+                        key.SetValue(names[i], saved[i]);
+                }
+            }
+        }
 
         [Fact]
         public void OptionsAreSavedAppliedAtOnceAndLoadedAtTheNextStart()
         {
-            RegistryKey before = Registry.LocalMachine.OpenSubKey(Key);
-            object[] saved = Array.ConvertAll(Names, n => before == null ? null : before.GetValue(n));
             string template = Path.Combine(MainWindowTests.BinDir, "templates", "CSharpCall.sft");
-            try
+            WithoutKey(() =>
             {
                 using (frmMain main = new frmMain())
                 using (frmOptions options = new frmOptions())
@@ -41,18 +61,7 @@ namespace SPROCFunctions.Tests
                     Assert.Equal(18, Dialogs.Field<DataSet>(next, "dsDataTypes").Tables["datatype"].Rows.Count);
                     Assert.False(Dialogs.Field<bool>(next, "showInTray"));
                 }
-            }
-            finally
-            {
-                if (before == null)
-                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Pelnonix");
-                else
-                {
-                    RegistryKey key = Registry.LocalMachine.OpenSubKey(Key, true);
-                    for (int i = 0; i < Names.Length; i++)
-                        if (saved[i] == null) key.DeleteValue(Names[i], false); else key.SetValue(Names[i], saved[i]);
-                }
-            }
+            });
         }
     }
 }
