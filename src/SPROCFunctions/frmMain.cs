@@ -2074,7 +2074,9 @@ namespace SPROCFunctions
 
 		private void hideInTray()
 		{
-			this.ShowInTaskbar = false;
+			// A hidden window has no taskbar button. ShowInTaskbar is left alone: setting it makes
+			// Mono build the window anew and raise Load again, which sets the program up afresh
+			// (a new connection) and hides the language list under its label.
 			this.Hide();
 			// The tray menu in use doubles as the hidden or shown state that ntfyProg_DoubleClick
 			// tests.
@@ -2159,7 +2161,6 @@ namespace SPROCFunctions
 
 		private void mnuShowSprocFunctionBuilder_Click(object sender, System.EventArgs e)
 		{
-			this.ShowInTaskbar = true;
 			this.Show();
 			ntfyProg.ContextMenu = this.mnuSysTrayMaximized;
 		}
@@ -2192,7 +2193,6 @@ namespace SPROCFunctions
 			// hidden.
 			if (ntfyProg.ContextMenu == this.mnuSysTrayMinimized)
 			{
-				this.ShowInTaskbar = true;
 				this.Show();
 				ntfyProg.ContextMenu = this.mnuSysTrayMaximized;
 			}

@@ -147,11 +147,14 @@ namespace SPROCFunctions.Tests
                 {
                     main.Show();
                     Assert.True(Dialogs.Field<NotifyIcon>(main, "ntfyProg").Visible);
+                    Connection conn = Dialogs.Field<Connection>(main, "sqlConn");
                     main.Close();
                     Assert.False(main.Visible);
                     Assert.False(main.IsDisposed);
                     Dialogs.Call(main, "ntfyProg_DoubleClick", main, EventArgs.Empty);
                     Assert.True(main.Visible);
+                    // The window comes back as it was, still on the same connection.
+                    Assert.Same(conn, Dialogs.Field<Connection>(main, "sqlConn"));
 
                     RichTextBox rtb = Dialogs.Field<RichTextBox>(main, "rtbTemplate");
                     rtb.Text = "changed";
