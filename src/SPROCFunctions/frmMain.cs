@@ -1096,7 +1096,7 @@ namespace SPROCFunctions
 			saveTemplateFileDialog.Title				= "Save stored procedure function template file as:";
 			saveTemplateFileDialog.InitialDirectory		= Application.StartupPath + "\\templates\\";
 			saveTemplateFileDialog.FileName				= "";
-			saveTemplateFileDialog.DefaultExt			= "*.sft";
+			saveTemplateFileDialog.DefaultExt			= "sft";
 			saveTemplateFileDialog.Filter				= "SPROC Function Template (*.sft)|*.sft";
 
 			// Configure open template file dialog box
@@ -1105,19 +1105,27 @@ namespace SPROCFunctions
 			// This dialog's FileName is the only record of which translation file is open. Every
 			// later WriteXml of dsDataTypes writes to it.
 			openTemplateFileDialog.FileName				= defaultTemplate;
-			openTemplateFileDialog.DefaultExt			= "*.sft";
+			openTemplateFileDialog.DefaultExt			= "sft";
 			openTemplateFileDialog.Filter				= "SPROC Function Template (*.sft)|*.sft";
 
 			// Configure open data type trans file dialog box
 			openDataTypeFileDialog.Title				= "Select a data type definition file to open:";
 			openDataTypeFileDialog.InitialDirectory		= Application.StartupPath + "\\dt_trans\\";
 			openDataTypeFileDialog.FileName				= defaultDataTypeTrans;
-			openDataTypeFileDialog.DefaultExt			= "*.xml";
+			openDataTypeFileDialog.DefaultExt			= "xml";
 			openDataTypeFileDialog.Filter				= "XML Data Type Definition (*.xml)|*.xml";
 		}
 
 		private void lnkSetConnection_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
+			// The chosen procedure's variables are saved while sqlConn still names its server
+			// and database.
+			if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null))
+			{
+				dsCodeVariables.AcceptChanges();
+				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");
+			}
+
 			frmConnect lfrmConnect = new frmConnect();
 			lfrmConnect.Connected += new EventHandler(connected);
 			// The dialog fills in this shared Connection. connected() then reads the server and
@@ -1134,6 +1142,7 @@ namespace SPROCFunctions
 				rk = rk.OpenSubKey(@"SOFTWARE\Pelnonix\SPROCFunc");
 
 				object showInTrayKey    = rk.GetValue("ShowInTray");
+				rk.Close();
 
 				if (showInTrayKey != null)
 				{
@@ -1178,9 +1187,9 @@ namespace SPROCFunctions
 
 			lnkSetConnection.Text = "Change connection";
 
-			// Starts a seperate thread that populates the database list. 
-			Thread thd = new Thread(new ThreadStart(populateDatabaseList));
-			thd.Start();
+			// Populates the database list on the UI thread, which owns the combos, once this
+			// handler has returned.
+			BeginInvoke(new MethodInvoker(populateDatabaseList));
 
 			// A new connection discards any loaded procedure details.
 			sproc = new Sproc();
@@ -1277,6 +1286,13 @@ namespace SPROCFunctions
 			if (cboDatabase.SelectedItem == null)
 				return;
 
+			// The chosen procedure's variables are saved while sqlConn still names its database.
+			if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null))
+			{
+				dsCodeVariables.AcceptChanges();
+				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");
+			}
+
 			sproc = new Sproc();
 
 			clearDataTypeFilter();
@@ -1297,8 +1313,7 @@ namespace SPROCFunctions
 					MessageBox.Show("Operation failed. Please check your SQL Server connection.", "ERROR!");	
 				}
 
-				Thread thd = new Thread(new ThreadStart(populateSprocList));
-				thd.Start();
+				BeginInvoke(new MethodInvoker(populateSprocList));
 			}
 			
 		}
@@ -1388,9 +1403,8 @@ namespace SPROCFunctions
 			catch
 			{
 				MessageBox.Show("Data type translation file is not in the correct format. Please try again.", "ERROR!");	
-				// On a bad file the set is left empty rather than null, so it still counts as
-				// loaded.
-				dsDataTypes = new DataSet();
+				// On a bad file no set is loaded, so nothing is written back over that file.
+				dsDataTypes = null;
 			}
 		}
 
@@ -1637,9 +1651,8 @@ namespace SPROCFunctions
 					string lang = rtbTemplate.Text.Substring(posLang + 6,rtbTemplate.Text.IndexOf("</LANG>") - posLang - 6);
 					for (int i=0;i<cboLanguage.Items.Count;i++)
 					{		
-						// Only the item side is upper-cased. The text read from the file is
-						// compared as stored.
-						if (cboLanguage.Items[i].ToString().ToUpper() == lang)
+						// Both sides are upper-cased, so the match ignores case.
+						if (cboLanguage.Items[i].ToString().ToUpper() == lang.ToUpper())
 						{
 							cboLanguage.SelectedIndex = i;
 						}
@@ -2097,14 +2110,14 @@ namespace SPROCFunctions
 			}
 
 			// Mappings go back to the translation file last chosen. Variables go to the current
-			// procedure's sproc_vars file.
+			// procedure's sproc_vars file, if a procedure is chosen.
 			if (dsDataTypes != null)
 			{
 				dsDataTypes.AcceptChanges();
 				dsDataTypes.WriteXml(openDataTypeFileDialog.FileName);
 			}
 
-			if (dsCodeVariables != null)
+			if (!String.IsNullOrEmpty(sproc.Name) && (dsCodeVariables != null))
 			{
 				dsCodeVariables.AcceptChanges();
 				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");		
@@ -2144,14 +2157,14 @@ namespace SPROCFunctions
 					shiftDown = false;
 
 				// KeyDown fires before the key changes the text, so this saves the state from just
-				// before the edit. The same state is pushed onto the redo stacks as well.
+				// before the edit. A new edit leaves nothing to redo.
 				undoHistory.Push(this.rtbTemplate.Rtf);
 				undoHistorySelectionStart.Push(this.rtbTemplate.SelectionStart);
 				undoHistorySelectionLength.Push(this.rtbTemplate.SelectionLength);
 
-				redoHistory.Push(this.rtbTemplate.Rtf);
-				redoHistorySelectionStart.Push(this.rtbTemplate.SelectionStart);
-				redoHistorySelectionLength.Push(this.rtbTemplate.SelectionLength);
+				redoHistory.Clear();
+				redoHistorySelectionStart.Clear();
+				redoHistorySelectionLength.Clear();
 			}
 		}
 
@@ -2284,6 +2297,11 @@ namespace SPROCFunctions
 		{
 			try
 			{
+				// With nothing to redo (a new edit empties the stacks) the undo stacks are left
+				// as they are.
+				if (redoHistory.Count == 0)
+					return;
+
 				undoHistory.Push(this.rtbTemplate.Rtf);
 				undoHistorySelectionStart.Push(this.rtbTemplate.SelectionStart);
 				undoHistorySelectionLength.Push(this.rtbTemplate.SelectionLength);

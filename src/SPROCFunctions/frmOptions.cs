@@ -68,6 +68,9 @@ namespace SPROCFunctions
             // A bool passed to SetValue is stored as the string "True" or "False", which is why
             // the load code compares the upper-cased text with "TRUE".
             key3.SetValue("ShowInTray", this.chkTray.Checked);
+            key3.Close();
+            key2.Close();
+            key.Close();
             // Subscribers are told only after all three values are written, so a handler that
             // rereads the registry sees the new settings.
             if (this.OptionsChanged != null)
@@ -98,6 +101,7 @@ namespace SPROCFunctions
                 object objA = key.GetValue("ShowInTray");
                 object obj3 = key.GetValue("DefaultDataTrans");
                 object obj4 = key.GetValue("DefaultTemplate");
+                key.Close();
                 if (objA.ToString().ToUpper() == "TRUE")
                 {
                     this.chkTray.Checked = true;
@@ -113,18 +117,18 @@ namespace SPROCFunctions
             {
             }
             // If no path is saved, the dialog starts in the templates folder beside the
-            // executable. Otherwise the saved file path is given as the starting location.
+            // executable. Otherwise it starts in the saved file's folder.
             if (this.txtFuncTemplate.Text.Trim() == string.Empty)
             {
                 this.openTemplateFile.InitialDirectory = Application.StartupPath + @"\templates\";
             }
             else
             {
-                this.openTemplateFile.InitialDirectory = this.txtFuncTemplate.Text;
+                this.openTemplateFile.InitialDirectory = System.IO.Path.GetDirectoryName(this.txtFuncTemplate.Text);
             }
             // Clearing FileName stops the dialog from preselecting a name from earlier use.
             this.openTemplateFile.FileName = "";
-            this.openTemplateFile.DefaultExt = "*.sft";
+            this.openTemplateFile.DefaultExt = "sft";
             this.openTemplateFile.Filter = "SPROC Function Template (*.sft)|*.sft";
             if (this.txtDataTypeTrans.Text.Trim() == string.Empty)
             {
@@ -132,10 +136,10 @@ namespace SPROCFunctions
             }
             else
             {
-                this.openDataTypeTransFile.InitialDirectory = this.txtDataTypeTrans.Text;
+                this.openDataTypeTransFile.InitialDirectory = System.IO.Path.GetDirectoryName(this.txtDataTypeTrans.Text);
             }
             this.openDataTypeTransFile.FileName = "";
-            this.openDataTypeTransFile.DefaultExt = "*.xml";
+            this.openDataTypeTransFile.DefaultExt = "xml";
             this.openDataTypeTransFile.Filter = "XML Data Type Definition (*.xml)|*.xml";
         }
 

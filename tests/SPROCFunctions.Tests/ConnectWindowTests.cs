@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using SPROCFunctions;
 using Xunit;
@@ -42,41 +45,59 @@ namespace SPROCFunctions.Tests
         [Fact]
         public void ConnectingListsDatabasesThenSortedProceduresThenTheChosenOnesParameters()
         {
-            using (frmMain main = new frmMain())
+            string folder = Path.Combine(Application.StartupPath, "sproc_vars");
+            Directory.CreateDirectory(folder);
+            try
             {
-                main.Show();
-                frmConnect connect = Dialog(main, StandIn.Password);
-                Dialogs.Call(connect, "btnConnect_Click", connect, EventArgs.Empty);
-                Assert.False(connect.Visible);
-                Assert.Equal("Connected to SQL Server: 127.0.0.1," + StandIn.Port + " as user sa   ", Dialogs.Field<StatusBarPanel>(main, "panelConnected").Text);
-                Assert.Equal("Change connection", Dialogs.Field<LinkLabel>(main, "lnkSetConnection").Text);
+                using (frmMain main = new frmMain())
+                {
+                    main.Show();
+                    ComboBox databases = Dialogs.Field<ComboBox>(main, "cboDatabase");
+                    ComboBox procedures = Dialogs.Field<ComboBox>(main, "cboSproc");
+                    // The lists are filled on the thread that owns them.
+                    List<Thread> fillers = new List<Thread>();
+                    databases.EnabledChanged += (s, e) => fillers.Add(Thread.CurrentThread);
+                    procedures.EnabledChanged += (s, e) => fillers.Add(Thread.CurrentThread);
 
-                ComboBox databases = Dialogs.Field<ComboBox>(main, "cboDatabase");
-                Dialogs.WaitFor(() => databases.Enabled);
-                Assert.Equal(new[] { "Shop", "Staff" }, databases.Items.Cast<object>().Select(i => i.ToString()));
+                    frmConnect connect = Dialog(main, StandIn.Password);
+                    Dialogs.Call(connect, "btnConnect_Click", connect, EventArgs.Empty);
+                    Assert.False(connect.Visible);
+                    Assert.Equal("Connected to SQL Server: 127.0.0.1," + StandIn.Port + " as user sa   ", Dialogs.Field<StatusBarPanel>(main, "panelConnected").Text);
+                    Assert.Equal("Change connection", Dialogs.Field<LinkLabel>(main, "lnkSetConnection").Text);
 
-                ComboBox procedures = Dialogs.Field<ComboBox>(main, "cboSproc");
-                databases.SelectedIndex = 0;
-                Dialogs.WaitFor(() => procedures.Enabled);
-                Assert.Equal(new[] { "AddOrder", "FindCustomer", "GetOrder" }, procedures.Items.Cast<object>().Select(i => i.ToString()));
+                    Dialogs.WaitFor(() => databases.Enabled);
+                    Assert.Equal(new[] { "Shop", "Staff" }, databases.Items.Cast<object>().Select(i => i.ToString()));
 
-                procedures.SelectedIndex = 1;
-                DataTable vars = Dialogs.Field<DataSet>(main, "dsCodeVariables").Tables["CodeVars"];
-                Assert.Equal(new[] { "Name INPUT nvarchar", "Found OUTPUT bit", "Email OUTPUT nvarchar" },
-                    vars.Rows.Cast<DataRow>().Select(r => r["ParamName"] + " " + r["ParamDirection"] + " " + r["ParamType"]));
+                    databases.SelectedIndex = 0;
+                    Dialogs.WaitFor(() => procedures.Enabled);
+                    Assert.Equal(new[] { "AddOrder", "FindCustomer", "GetOrder" }, procedures.Items.Cast<object>().Select(i => i.ToString()));
 
-                // The Result tab fills the template in for the chosen procedure.
-                Dialogs.Field<RichTextBox>(main, "rtbTemplate").Text = "<sproc-name/>(<foreach-param-output><param-name/> </foreach-param-output>)";
-                vars.Rows[1]["CodeVar"] = "found";
-                Dialogs.Field<TabControl>(main, "tab").SelectedTab = Dialogs.Field<TabPage>(main, "pageResult");
-                Assert.Equal("FindCustomer(Found Email )", Dialogs.Field<RichTextBox>(main, "rtbResult").Text.TrimEnd('\n'));
+                    procedures.SelectedIndex = 1;
+                    DataTable vars = Dialogs.Field<DataSet>(main, "dsCodeVariables").Tables["CodeVars"];
+                    Assert.Equal(new[] { "Name INPUT nvarchar", "Found OUTPUT bit", "Email OUTPUT nvarchar" },
+                        vars.Rows.Cast<DataRow>().Select(r => r["ParamName"] + " " + r["ParamDirection"] + " " + r["ParamType"]));
 
-                // A procedure chosen after a change of database saves no variables for the
-                // procedure-less state between them. No sproc_vars folder lies beside the test
-                // host, so such a save would throw here.
-                databases.SelectedIndex = 1;
-                Dialogs.WaitFor(() => procedures.Enabled && procedures.Items.Contains("RaiseSalary"));
-                Assert.Null(Record.Exception(() => procedures.SelectedIndex = 0));
+                    // The Result tab fills the template in for the chosen procedure.
+                    Dialogs.Field<RichTextBox>(main, "rtbTemplate").Text = "<sproc-name/>(<foreach-param-output><param-name/> </foreach-param-output>)";
+                    vars.Rows[1]["CodeVar"] = "found";
+                    Dialogs.Field<TabControl>(main, "tab").SelectedTab = Dialogs.Field<TabPage>(main, "pageResult");
+                    Assert.Equal("FindCustomer(Found Email )", Dialogs.Field<RichTextBox>(main, "rtbResult").Text.TrimEnd('\n'));
+
+                    // A change of database saves the procedure's variables. Neither an exit nor a
+                    // procedure chosen then saves any for the procedure-less state between them.
+                    databases.SelectedIndex = 1;
+                    Dialogs.WaitFor(() => procedures.Enabled && procedures.Items.Contains("RaiseSalary"));
+                    Assert.Contains("<CodeVar>found</CodeVar>", File.ReadAllText(Path.Combine(folder, "127.0.0.1," + StandIn.Port + "-Shop-FindCustomer.xml")));
+                    Dialogs.Call(main, "exitAppForGood");
+                    procedures.SelectedIndex = 0;
+                    Assert.Empty(Directory.GetFiles(folder, "*-.xml"));
+                    Assert.All(fillers, t => Assert.Same(Thread.CurrentThread, t));
+                    Assert.NotEmpty(fillers);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
     }

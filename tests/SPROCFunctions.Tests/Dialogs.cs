@@ -42,7 +42,7 @@ namespace SPROCFunctions.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
         }
 
-        // Lets the window's own loader threads finish while the test waits.
+        // Lets the window's queued loaders run while the test waits.
         public static void WaitFor(Func<bool> done)
         {
             DateTime until = DateTime.Now.AddSeconds(10);

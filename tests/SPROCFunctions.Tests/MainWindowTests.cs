@@ -67,6 +67,13 @@ namespace SPROCFunctions.Tests
                 Assert.True(undo.Handled);
                 Dialogs.Call(main, "rtbTemplate_KeyDown", rtb, new KeyEventArgs(Keys.Control | Keys.Y));
                 Assert.Equal("changed", rtb.Text.TrimEnd('\n'));
+                // A new edit leaves nothing to redo.
+                Dialogs.Call(main, "rtbTemplate_KeyDown", rtb, new KeyEventArgs(Keys.A));
+                rtb.Text = "changed again";
+                Dialogs.Call(main, "rtbTemplate_KeyDown", rtb, new KeyEventArgs(Keys.Control | Keys.Y));
+                Assert.Equal("changed again", rtb.Text.TrimEnd('\n'));
+                Dialogs.Call(main, "rtbTemplate_KeyDown", rtb, new KeyEventArgs(Keys.Control | Keys.Z));
+                Assert.Equal("changed", rtb.Text.TrimEnd('\n'));
             }
         }
 
@@ -117,8 +124,14 @@ namespace SPROCFunctions.Tests
 
                 Click(main, "tbDataTypes", "tbDataTypesClose");
                 Assert.Null(Dialogs.Field<DataSet>(main, "dsDataTypes"));
+                Assert.Contains("<code>Int64</code>", File.ReadAllText(file));
+
+                // A file that is not a translation file is refused and left as it was.
+                File.WriteAllText(file, "not xml");
+                Assert.Equal(new[] { "ERROR!" }, Dialogs.Answer(() => Click(main, "tbDataTypes", "tbDataTypesOpen"), file));
+                Click(main, "tbDataTypes", "tbDataTypesClose");
             }
-            Assert.Contains("<code>Int64</code>", File.ReadAllText(file));
+            Assert.Equal("not xml", File.ReadAllText(file));
             File.Delete(file);
         }
 
