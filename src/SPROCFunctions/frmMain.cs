@@ -345,7 +345,7 @@ namespace SPROCFunctions
 			// 
 			this.mnuRegister.Index = 2;
 			this.mnuRegister.Text = "&Register for next to nothing...";
-			this.mnuRegister.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuRegister.Click += new System.EventHandler(this.mnuRegister_Click);
 			// 
 			// menuItem4
 			// 
@@ -528,7 +528,7 @@ namespace SPROCFunctions
 			// 
 			this.mnuUndo.Index = 0;
 			this.mnuUndo.Text = "Undo";
-			this.mnuUndo.Click += new System.EventHandler(this.menuItem2_Click_1);
+			this.mnuUndo.Click += new System.EventHandler(this.mnuUndo_Click);
 			// 
 			// mnuRedo
 			// 
@@ -927,7 +927,7 @@ namespace SPROCFunctions
 			// 
 			this.menuItem2.Index = 0;
 			this.menuItem2.Text = "&Getting started";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click_2);
+			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
 			// 
 			// menuItem7
 			// 
@@ -2217,7 +2217,7 @@ namespace SPROCFunctions
 			lAbout.ShowDialog();
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void mnuRegister_Click(object sender, System.EventArgs e)
 		{
 			if (valid)
 			{
@@ -2265,7 +2265,7 @@ namespace SPROCFunctions
 			hideInTray();	
 		}
 
-		private void menuItem2_Click_1(object sender, System.EventArgs e)
+		private void mnuUndo_Click(object sender, System.EventArgs e)
 		{
 			undo();
 		}
@@ -2328,7 +2328,7 @@ namespace SPROCFunctions
 			redo();
 		}
 
-		private void menuItem2_Click_2(object sender, System.EventArgs e)
+		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
 			System.Diagnostics.Process.Start("http://www.vendor.example/help/sprocfunc.aspx");
 		}
