@@ -2280,13 +2280,13 @@ namespace SPROCFunctions
 				redoHistorySelectionStart.Push(this.rtbTemplate.SelectionStart);
 				redoHistorySelectionLength.Push(this.rtbTemplate.SelectionLength);
 
-				object selectedItem = undoHistory.Pop();
-				object popOutA		= undoHistorySelectionStart.Pop();
-				object popOutB		= undoHistorySelectionLength.Pop();
+				object savedRtf			= undoHistory.Pop();
+				object selectionStart	= undoHistorySelectionStart.Pop();
+				object selectionLength	= undoHistorySelectionLength.Pop();
 				
 				// Restoring the RTF brings back the saved colours, so no rehighlight follows.
-				rtbTemplate.Rtf = selectedItem.ToString();
-				this.rtbTemplate.Select((int)popOutA, (int)popOutB);
+				rtbTemplate.Rtf = savedRtf.ToString();
+				this.rtbTemplate.Select((int)selectionStart, (int)selectionLength);
 			}
 			catch
 			{}
@@ -2306,12 +2306,12 @@ namespace SPROCFunctions
 				undoHistorySelectionStart.Push(this.rtbTemplate.SelectionStart);
 				undoHistorySelectionLength.Push(this.rtbTemplate.SelectionLength);
 
-				object selectedItem = redoHistory.Pop();
-				object popOutA		= redoHistorySelectionStart.Pop();
-				object popOutB		= redoHistorySelectionLength.Pop();
+				object savedRtf			= redoHistory.Pop();
+				object selectionStart	= redoHistorySelectionStart.Pop();
+				object selectionLength	= redoHistorySelectionLength.Pop();
 				
-				rtbTemplate.Rtf = selectedItem.ToString();
-				this.rtbTemplate.Select((int)popOutA, (int)popOutB);
+				rtbTemplate.Rtf = savedRtf.ToString();
+				this.rtbTemplate.Select((int)selectionStart, (int)selectionLength);
 			}
 			catch
 			{}
