@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using System.Threading;
 using Microsoft.Win32;
 
 namespace SPROCFunctions
@@ -1015,8 +1014,7 @@ namespace SPROCFunctions
 			undoHistorySelectionStart.Push(this.rtbTemplate.SelectionStart);
 			undoHistorySelectionLength.Push(this.rtbTemplate.SelectionLength);
 
-			Icon t = new Icon(this.GetType(), "disconnected.ico");
-			panelConnected.Icon = t;
+			panelConnected.Icon = new Icon(this.GetType(), "disconnected.ico");
 			panelConnected.Text = "Not connected. Please open a connection.   ";
 			panelInfo.Text		= "Right click in the template window to access the template vocabulary.";
 
@@ -1102,8 +1100,6 @@ namespace SPROCFunctions
 			// Configure open template file dialog box
 			openTemplateFileDialog.Title				= "Select a stored procedure template file to open:";
 			openTemplateFileDialog.InitialDirectory		= Application.StartupPath + "\\templates\\";
-			// This dialog's FileName is the only record of which translation file is open. Every
-			// later WriteXml of dsDataTypes writes to it.
 			openTemplateFileDialog.FileName				= defaultTemplate;
 			openTemplateFileDialog.DefaultExt			= "sft";
 			openTemplateFileDialog.Filter				= "SPROC Function Template (*.sft)|*.sft";
@@ -1111,6 +1107,8 @@ namespace SPROCFunctions
 			// Configure open data type trans file dialog box
 			openDataTypeFileDialog.Title				= "Select a data type definition file to open:";
 			openDataTypeFileDialog.InitialDirectory		= Application.StartupPath + "\\dt_trans\\";
+			// This dialog's FileName is the only record of which translation file is open. Every
+			// later WriteXml of dsDataTypes writes to it.
 			openDataTypeFileDialog.FileName				= defaultDataTypeTrans;
 			openDataTypeFileDialog.DefaultExt			= "xml";
 			openDataTypeFileDialog.Filter				= "XML Data Type Definition (*.xml)|*.xml";
@@ -1171,8 +1169,7 @@ namespace SPROCFunctions
 
 		public void connected(object sender, System.EventArgs e)
 		{
-			Icon t = new Icon(this.GetType(), "connected.ico");
-			panelConnected.Icon = t;
+			panelConnected.Icon = new Icon(this.GetType(), "connected.ico");
 			panelConnected.Text = "Connected to SQL Server: " + sqlConn.SQLServer;
 
 			switch (sqlConn.AuthenticateUsing)
@@ -1789,7 +1786,7 @@ namespace SPROCFunctions
 		{
 			string keyWord = "";
 			// Define what may come immidiately before a keyword or after it
-			string otherChar = "\n{ [()]}" + Convert.ToChar(9);
+			string otherChar = "\n{ [()]}\t";
 			
 			string rtbText = rtb.Text;
 
@@ -1906,7 +1903,7 @@ namespace SPROCFunctions
 				int iPos = rtb.Text.IndexOf(template.SingleLineComment,0);
 				while (iPos != -1)
 				{
-					int iLineEnd = rtb.Text.IndexOf(Convert.ToChar(10), iPos);
+					int iLineEnd = rtb.Text.IndexOf('\n', iPos);
 				
 					// if no line end treat rest of file as single line comment!
 					if (iLineEnd == -1)
