@@ -100,8 +100,8 @@ namespace SPROCFunctions
 
             // Type 'P' with IsMSShipped = 0 limits the list to user-written procedures in the
             // current database.
-            string query = string.Format("select object_name(id) from sysobjects where type = N'P' and "+
-                "ObjectProperty(id, N'IsMSShipped') = 0");
+            string query = "select object_name(id) from sysobjects where type = N'P' and "+
+                "ObjectProperty(id, N'IsMSShipped') = 0";
 
             sproclist.Connection = this.LiveConn;
             sproclist.CommandText = query;

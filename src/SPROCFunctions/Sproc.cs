@@ -23,7 +23,7 @@ namespace SPROCFunctions
             SqlCommand Cmd = new SqlCommand();
 
             Cmd.Connection = this.SqlConn.LiveConn;
-            Cmd.CommandText = string.Format("sp_sproc_columns");
+            Cmd.CommandText = "sp_sproc_columns";
             Cmd.CommandType = System.Data.CommandType.StoredProcedure;
             Cmd.Parameters.Add(new SqlParameter("@procedure_name", System.Data.SqlDbType.NVarChar ,390));
             Cmd.Parameters["@procedure_name"].Value = sprocName;

@@ -133,7 +133,7 @@ namespace SPROCFunctions
                     ts.Text = sec;
                     templateSections.Add(ts);
                 }
-                pos = TemplateString.IndexOf("<foreach-param", pos = pos + 1);
+                pos = TemplateString.IndexOf("<foreach-param", pos + 1);
             }
 
             //build each template section
