@@ -5,7 +5,6 @@ namespace SPROCFunctions
     using System.Drawing;
     using System.Resources;
     using System.Windows.Forms;
-    using System.Runtime.CompilerServices;
     using Microsoft.Win32;
 
     /// <summary>
@@ -27,7 +26,6 @@ namespace SPROCFunctions
         private TextBox txtDataTypeTrans;
         private TextBox txtFuncTemplate;
 
-        [method: MethodImpl(MethodImplOptions.Synchronized)]
         public event EventHandler OptionsChanged;
 
         public frmOptions()
@@ -53,31 +51,31 @@ namespace SPROCFunctions
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
 
         private void btnOk_Click(object sender, EventArgs e)
         {
             // CreateSubKey opens a key that already exists, so saving again reuses the same key
             // instead of failing.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey("Software", true);
-            RegistryKey key2 = key.CreateSubKey("Pelnonix");
-            RegistryKey key3 = key2.CreateSubKey("SPROCFunc");
-            key3.SetValue("DefaultTemplate", this.txtFuncTemplate.Text);
-            key3.SetValue("DefaultDataTrans", this.txtDataTypeTrans.Text);
+            RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software", true);
+            RegistryKey companyKey = softwareKey.CreateSubKey("Pelnonix");
+            RegistryKey programKey = companyKey.CreateSubKey("SPROCFunc");
+            programKey.SetValue("DefaultTemplate", this.txtFuncTemplate.Text);
+            programKey.SetValue("DefaultDataTrans", this.txtDataTypeTrans.Text);
             // A bool passed to SetValue is stored as the string "True" or "False", which is why
             // the load code compares the upper-cased text with "TRUE".
-            key3.SetValue("ShowInTray", this.chkTray.Checked);
-            key3.Close();
-            key2.Close();
-            key.Close();
+            programKey.SetValue("ShowInTray", this.chkTray.Checked);
+            programKey.Close();
+            companyKey.Close();
+            softwareKey.Close();
             // Subscribers are told only after all three values are written, so a handler that
             // rereads the registry sees the new settings.
             if (this.OptionsChanged != null)
             {
                 this.OptionsChanged(this, new EventArgs());
             }
-            base.Close();
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)
@@ -98,11 +96,11 @@ namespace SPROCFunctions
             {
                 RegistryKey key = Registry.LocalMachine;
                 key = key.OpenSubKey(@"SOFTWARE\Pelnonix\SPROCFunc");
-                object objA = key.GetValue("ShowInTray");
-                object obj3 = key.GetValue("DefaultDataTrans");
-                object obj4 = key.GetValue("DefaultTemplate");
+                object showInTrayKey = key.GetValue("ShowInTray");
+                object defaultTransKey = key.GetValue("DefaultDataTrans");
+                object defaultTemplateKey = key.GetValue("DefaultTemplate");
                 key.Close();
-                if (objA.ToString().ToUpper() == "TRUE")
+                if (showInTrayKey.ToString().ToUpper() == "TRUE")
                 {
                     this.chkTray.Checked = true;
                 }
@@ -110,8 +108,8 @@ namespace SPROCFunctions
                 {
                     this.chkTray.Checked = false;
                 }
-                this.txtDataTypeTrans.Text = obj3.ToString();
-                this.txtFuncTemplate.Text = obj4.ToString();
+                this.txtDataTypeTrans.Text = defaultTransKey.ToString();
+                this.txtFuncTemplate.Text = defaultTemplateKey.ToString();
             }
             catch
             {
@@ -157,78 +155,78 @@ namespace SPROCFunctions
             this.btnCancel = new Button();
             this.openTemplateFile = new OpenFileDialog();
             this.openDataTypeTransFile = new OpenFileDialog();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.chkTray.Checked = true;
             this.chkTray.CheckState = CheckState.Checked;
-            this.chkTray.Location = new Point(0xc0, 80);
+            this.chkTray.Location = new Point(192, 80);
             this.chkTray.Name = "chkTray";
-            this.chkTray.Size = new Size(0x130, 0x18);
+            this.chkTray.Size = new Size(304, 24);
             this.chkTray.TabIndex = 0;
             this.chkTray.Text = "Place app in system tray.";
             this.txtFuncTemplate.BorderStyle = BorderStyle.FixedSingle;
-            this.txtFuncTemplate.Location = new Point(0xc0, 0x10);
+            this.txtFuncTemplate.Location = new Point(192, 16);
             this.txtFuncTemplate.Name = "txtFuncTemplate";
-            this.txtFuncTemplate.Size = new Size(0xc0, 20);
+            this.txtFuncTemplate.Size = new Size(192, 20);
             this.txtFuncTemplate.TabIndex = 1;
             this.txtFuncTemplate.Text = "";
-            this.label1.Location = new Point(8, 0x10);
+            this.label1.Location = new Point(8, 16);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0xb0, 0x17);
+            this.label1.Size = new Size(176, 23);
             this.label1.TabIndex = 2;
             this.label1.Text = "Default function template file:";
             this.label1.TextAlign = ContentAlignment.TopRight;
             this.btnTemplateBrowse.FlatStyle = FlatStyle.Popup;
-            this.btnTemplateBrowse.Location = new Point(0x188, 0x10);
+            this.btnTemplateBrowse.Location = new Point(392, 16);
             this.btnTemplateBrowse.Name = "btnTemplateBrowse";
-            this.btnTemplateBrowse.Size = new Size(0x4b, 20);
+            this.btnTemplateBrowse.Size = new Size(75, 20);
             this.btnTemplateBrowse.TabIndex = 3;
             this.btnTemplateBrowse.Text = "Browse";
             this.btnTemplateBrowse.Click += new EventHandler(this.btnTemplateBrowse_Click);
             this.btnBrowseDataTypeTrans.FlatStyle = FlatStyle.Popup;
-            this.btnBrowseDataTypeTrans.Location = new Point(0x188, 0x30);
+            this.btnBrowseDataTypeTrans.Location = new Point(392, 48);
             this.btnBrowseDataTypeTrans.Name = "btnBrowseDataTypeTrans";
-            this.btnBrowseDataTypeTrans.Size = new Size(0x4b, 20);
+            this.btnBrowseDataTypeTrans.Size = new Size(75, 20);
             this.btnBrowseDataTypeTrans.TabIndex = 5;
             this.btnBrowseDataTypeTrans.Text = "Browse";
             this.btnBrowseDataTypeTrans.Click += new EventHandler(this.btnBrowseDataTypeTrans_Click);
             this.txtDataTypeTrans.BorderStyle = BorderStyle.FixedSingle;
-            this.txtDataTypeTrans.Location = new Point(0xc0, 0x30);
+            this.txtDataTypeTrans.Location = new Point(192, 48);
             this.txtDataTypeTrans.Name = "txtDataTypeTrans";
-            this.txtDataTypeTrans.Size = new Size(0xc0, 20);
+            this.txtDataTypeTrans.Size = new Size(192, 20);
             this.txtDataTypeTrans.TabIndex = 4;
             this.txtDataTypeTrans.Text = "";
-            this.label2.Location = new Point(8, 0x30);
+            this.label2.Location = new Point(8, 48);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0xb0, 0x17);
+            this.label2.Size = new Size(176, 23);
             this.label2.TabIndex = 6;
             this.label2.Text = "Default data type translation file:";
             this.label2.TextAlign = ContentAlignment.TopRight;
             this.btnOk.FlatStyle = FlatStyle.Popup;
-            this.btnOk.Location = new Point(0x130, 120);
+            this.btnOk.Location = new Point(304, 120);
             this.btnOk.Name = "btnOk";
             this.btnOk.TabIndex = 7;
             this.btnOk.Text = "&Ok";
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
             this.btnCancel.FlatStyle = FlatStyle.Popup;
-            this.btnCancel.Location = new Point(0x188, 120);
+            this.btnCancel.Location = new Point(392, 120);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.TabIndex = 8;
             this.btnCancel.Text = "&Cancel";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             this.openTemplateFile.Title = "Please select a default function template file.";
             this.openDataTypeTransFile.Title = "Please select a default data type translation file.";
-            base.AutoScaleBaseSize = new Size(5, 13);
-            this.ClientSize = new Size(480, 0x98);
-            base.Controls.AddRange(new Control[] { this.btnCancel, this.btnOk, this.label2, this.btnBrowseDataTypeTrans, this.txtDataTypeTrans, this.btnTemplateBrowse, this.label1, this.txtFuncTemplate, this.chkTray });
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "frmOptions";
-            base.ShowInTaskbar = false;
+            this.AutoScaleBaseSize = new Size(5, 13);
+            this.ClientSize = new Size(480, 152);
+            this.Controls.AddRange(new Control[] { this.btnCancel, this.btnOk, this.label2, this.btnBrowseDataTypeTrans, this.txtDataTypeTrans, this.btnTemplateBrowse, this.label1, this.txtFuncTemplate, this.chkTray });
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.Icon = (Icon) manager.GetObject("$this.Icon");
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmOptions";
+            this.ShowInTaskbar = false;
             this.Text = "Options";
-            base.Load += new EventHandler(this.frmOptions_Load);
-            base.ResumeLayout(false);
+            this.Load += new EventHandler(this.frmOptions_Load);
+            this.ResumeLayout(false);
         }
     }
 }
