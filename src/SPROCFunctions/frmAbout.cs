@@ -23,7 +23,7 @@ namespace SPROCFunctions
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)
@@ -40,7 +40,7 @@ namespace SPROCFunctions
             this.lblTitle = new Label();
             this.lblVersion = new Label();
             this.btnOk = new Button();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.lblTitle.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold);
             this.lblTitle.Location = new Point(8, 16);
             this.lblTitle.Name = "lblTitle";
@@ -59,19 +59,19 @@ namespace SPROCFunctions
             this.btnOk.TabIndex = 2;
             this.btnOk.Text = "&Ok";
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            base.AcceptButton = this.btnOk;
-            base.CancelButton = this.btnOk;
-            base.AutoScaleBaseSize = new Size(5, 13);
+            this.AcceptButton = this.btnOk;
+            this.CancelButton = this.btnOk;
+            this.AutoScaleBaseSize = new Size(5, 13);
             this.ClientSize = new Size(296, 116);
-            base.Controls.AddRange(new Control[] { this.btnOk, this.lblVersion, this.lblTitle });
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "frmAbout";
-            base.ShowInTaskbar = false;
-            base.StartPosition = FormStartPosition.CenterParent;
+            this.Controls.AddRange(new Control[] { this.btnOk, this.lblVersion, this.lblTitle });
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmAbout";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "About";
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }

@@ -4,7 +4,6 @@ namespace SPROCFunctions
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Open or change the connection. Connect proves the new settings with an open and a close
@@ -27,7 +26,6 @@ namespace SPROCFunctions
 
         public Connection sqlConn;
 
-        [method: MethodImpl(MethodImplOptions.Synchronized)]
         public event EventHandler Connected;
 
         public frmConnect()
@@ -37,7 +35,7 @@ namespace SPROCFunctions
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            base.Close();
+            this.Close();
         }
 
         private void btnConnect_Click(object sender, EventArgs e)
@@ -70,7 +68,7 @@ namespace SPROCFunctions
             {
                 this.Connected(this, new EventArgs());
             }
-            base.Close();
+            this.Close();
         }
 
         private void cboAuthentication_SelectedIndexChanged(object sender, EventArgs e)
@@ -109,7 +107,7 @@ namespace SPROCFunctions
             this.txtPassword = new TextBox();
             this.btnConnect = new Button();
             this.btnCancel = new Button();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.label1.Location = new Point(8, 16);
             this.label1.Name = "label1";
             this.label1.Size = new Size(96, 20);
@@ -169,20 +167,20 @@ namespace SPROCFunctions
             this.btnCancel.TabIndex = 9;
             this.btnCancel.Text = "&Cancel";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            base.AcceptButton = this.btnConnect;
-            base.CancelButton = this.btnCancel;
-            base.AutoScaleBaseSize = new Size(5, 13);
+            this.AcceptButton = this.btnConnect;
+            this.CancelButton = this.btnCancel;
+            this.AutoScaleBaseSize = new Size(5, 13);
             this.ClientSize = new Size(328, 184);
-            base.Controls.AddRange(new Control[] { this.btnCancel, this.btnConnect, this.txtPassword, this.label4, this.txtUsername, this.label3, this.cboAuthentication, this.label2, this.txtServer, this.label1 });
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.MaximizeBox = false;
-            base.MinimizeBox = false;
-            base.Name = "frmConnect";
-            base.ShowInTaskbar = false;
-            base.StartPosition = FormStartPosition.CenterParent;
+            this.Controls.AddRange(new Control[] { this.btnCancel, this.btnConnect, this.txtPassword, this.label4, this.txtUsername, this.label3, this.cboAuthentication, this.label2, this.txtServer, this.label1 });
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmConnect";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Open connection";
-            base.Load += new EventHandler(this.frmConnect_Load);
-            base.ResumeLayout(false);
+            this.Load += new EventHandler(this.frmConnect_Load);
+            this.ResumeLayout(false);
         }
     }
 }
