@@ -1855,13 +1855,13 @@ namespace SPROCFunctions
 				int CommPos = rtb.Text.IndexOf(template.CommentStart,0);
 				while (CommPos != -1)
 				{
-					int fEnd = rtb.Text.IndexOf(template.CommentEnd, CommPos);
+					int CommEnd = rtb.Text.IndexOf(template.CommentEnd, CommPos);
 				
 					// if no end file treat rest of the file as comments
-					if (fEnd == -1)
-						fEnd = rtb.Text.Length;
+					if (CommEnd == -1)
+						CommEnd = rtb.Text.Length;
 			
-					rtb.Select(CommPos,fEnd-CommPos +template.CommentEnd.Length);
+					rtb.Select(CommPos,CommEnd-CommPos +template.CommentEnd.Length);
 					rtb.SelectionColor = Color.Green;
 					
 					
@@ -1878,15 +1878,15 @@ namespace SPROCFunctions
 				int Pos = rtb.Text.IndexOf(template.TemplateTags[i].ToString(),0);
 				while (Pos != -1)
 				{
-					int gPos = rtb.Text.IndexOf(">", Pos);
+					int tagEnd = rtb.Text.IndexOf(">", Pos);
 
 					// if no end tag treat rest of file as tag
-					if (gPos == -1)
-						gPos = rtb.Text.Length;
+					if (tagEnd == -1)
+						tagEnd = rtb.Text.Length;
 
 					// Colours from the tag's start up to and including the next '>'. A tag
 					// starting at 10 with '>' at 22 colours 13 characters.
-					rtb.Select(Pos,gPos-Pos+1);
+					rtb.Select(Pos,tagEnd-Pos+1);
 					rtb.SelectionColor = Color.DarkOrange;
 					
 
