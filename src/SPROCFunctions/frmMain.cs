@@ -1118,11 +1118,7 @@ namespace SPROCFunctions
 		{
 			// The chosen procedure's variables are saved while sqlConn still names its server
 			// and database.
-			if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null))
-			{
-				dsCodeVariables.AcceptChanges();
-				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");
-			}
+			saveCodeVariables();
 
 			frmConnect lfrmConnect = new frmConnect();
 			lfrmConnect.Connected += new EventHandler(connected);
@@ -1284,11 +1280,7 @@ namespace SPROCFunctions
 				return;
 
 			// The chosen procedure's variables are saved while sqlConn still names its database.
-			if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null))
-			{
-				dsCodeVariables.AcceptChanges();
-				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");
-			}
+			saveCodeVariables();
 
 			sproc = new Sproc();
 
@@ -1415,6 +1407,19 @@ namespace SPROCFunctions
 			dgCodeVariables.DataSource = dvCodeVariables;
 		}
 
+		/// <summary>
+		/// Writes the chosen procedure's variables to server-database-procedure.xml under
+		/// sproc_vars. With no procedure chosen nothing is written.
+		/// </summary>
+		private void saveCodeVariables()
+		{
+			if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null))
+			{
+				dsCodeVariables.AcceptChanges();
+				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");
+			}
+		}
+
 		private void filterDataTypeList()
 		{
 			if (this.tbDataTypesFilter.Pushed)
@@ -1462,14 +1467,8 @@ namespace SPROCFunctions
 			if (selectedSproc != frmMain.LOADING_LIST) 
 			{
 				// The previous procedure's variables are saved before sproc is replaced, because
-				// the file name is built from sproc.Name. Files are named
-				// server-database-procedure.xml under sproc_vars.
-				if (!String.IsNullOrEmpty(this.sproc.Name) && (dsCodeVariables != null)) 
-				{	
-					dsCodeVariables.AcceptChanges();
-					// Save back to file
-					dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");
-				}
+				// the file name is built from sproc.Name.
+				saveCodeVariables();
 
 				// Clear existing SPROC contents
 				sproc = new Sproc();				
@@ -2114,11 +2113,7 @@ namespace SPROCFunctions
 				dsDataTypes.WriteXml(openDataTypeFileDialog.FileName);
 			}
 
-			if (!String.IsNullOrEmpty(sproc.Name) && (dsCodeVariables != null))
-			{
-				dsCodeVariables.AcceptChanges();
-				dsCodeVariables.WriteXml(Application.StartupPath + "\\sproc_vars\\" + sqlConn.SQLServer + "-" + sqlConn.Database + "-" + sproc.Name + ".xml");		
-			}
+			saveCodeVariables();
 
 			return true;
 		}
